@@ -21,8 +21,7 @@ namespace TextureAtlas
 		{
 			// Reads the page index first, then the UVs, matching the file order; the texture is
 			// left null until Rebase.
-			TextureAtlas.Item item = new TextureAtlas.Item(input.ReadInt32(), null, input.ReadVector4());
-			return item;
+			return new TextureAtlas.Item(input.ReadInt32(), null, input.ReadVector4());
 		}
 	}
 }
