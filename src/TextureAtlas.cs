@@ -37,7 +37,6 @@ namespace TextureAtlas
             public float Height { get { return AtlasTexture != null ? AtlasTexture.Height * UVOffsets.W : 2f; } }
 
             public Rectangle SourceRectangle
-
             {
                 get
                 {
